@@ -18,7 +18,7 @@ public class GameHUD : MonoBehaviour
 
     [SerializeField] private ExtendHintButton extendHintButton;
     [SerializeField] private Text                       brainCostText;
-    [SerializeField] private FreeHintButton             freeHintButton;
+    [SerializeField] private HintButton                 freeHintButton;
 
 
     [SerializeField] private Text missionText;

@@ -2,12 +2,9 @@ public class VideoController
 {
     public static readonly VideoController Instance = new VideoController();
 
-    // Plays the free hint's video when one is loaded.
+    // Plays the free hint's video; the ad bridge plays only a loaded one.
     public void TryLookVideo(string placement)
     {
-        if (AppHintRewardAd.FreeHint.IsLoadedWhenShow())
-        {
-            AppHintRewardAd.FreeHint.Show();
-        }
+        AppHintRewardAd.FreeHint.Show();
     }
 }

@@ -130,6 +130,7 @@ public class GameHUD : MonoBehaviour
         else
         {
             extendHintButton.BrainHintButton.interactable = true;
+            brainCostText.gameObject.SetActive(true);
             brainCostText.text = string.Format("{0}", ConfigController.GetBrainHintCoinCount(currentProgressInfo.useBrainCount));
             CheckBrain(progressInfo);
         }

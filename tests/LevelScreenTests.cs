@@ -81,6 +81,8 @@ public class LevelScreenTests : IDisposable
         Start(4);
         Assert.False(Get<Button>(Brain).interactable);
         Assert.False(Get<Text>("brainCostText").gameObject.activeSelf);
+        Host.Get<GameHUD>(level, "hud").SetData(new LevelProgressInfo { LevelOrder = 3 });
+        Assert.True(Get<Text>("brainCostText").gameObject.activeSelf);
     }
 
     [Theory]

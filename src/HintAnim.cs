@@ -56,12 +56,12 @@ public class HintAnim : MonoBehaviour {
 
         // Rotations total 135+135+90 = 360 degrees over 0.55 s, so the icon ends upright. It is
         // inserted at 0 so it spins during the flight.
-        var tweener2 = DOTween.Sequence();
-		tweener2.Append(containerTransform.DOBlendableLocalRotateBy(Vector3.forward * 135, 0.2f, RotateMode.Fast));
-        tweener2.Append(containerTransform.DOBlendableLocalRotateBy(Vector3.forward * 135, 0.2f, RotateMode.Fast));
-        tweener2.Append(containerTransform.DOBlendableLocalRotateBy(Vector3.forward * 90, 0.15f, RotateMode.Fast));
+        var spin = DOTween.Sequence();
+		spin.Append(containerTransform.DOBlendableLocalRotateBy(Vector3.forward * 135, 0.2f, RotateMode.Fast));
+        spin.Append(containerTransform.DOBlendableLocalRotateBy(Vector3.forward * 135, 0.2f, RotateMode.Fast));
+        spin.Append(containerTransform.DOBlendableLocalRotateBy(Vector3.forward * 90, 0.15f, RotateMode.Fast));
 
-		tweener.Insert(0, tweener2);
+		tweener.Insert(0, spin);
 
 		tweener.Append(containerTransform.DOScale(Vector3.one, 0.1f));
 
